@@ -149,8 +149,7 @@ public static class Scenes
 		player.anim = Anim(hero, new[] { "Idle", "Move" }.SelectMany(s => new[] { State(s + 1), State(s + 2), State(s + 3) })
 			.Concat(Enumerable.Range(1, 3).Select(i => State("Jump" + i, 0.6f, false, (0.2f, "OnAir"))))
 			.Concat(Enumerable.Range(1, 3).Select(i => State("Die" + i, 1, false, (1f, "GameOver")))).ToArray());
-		player.checkGroundPos = Make("GroundCheck", hero).transform;
-		player.checkGroundPos.localPosition = new Vector3(0, -0.5f, 0);
+		player.checkGroundPos = Make("GroundCheck", hero, 0, -0.5f).transform;
 		Make("BulletPos", hero).AddComponent<BulletPos>();
 
 		var camera = Make("Main Camera", null, x, ground + 4, -10);
@@ -222,7 +221,7 @@ public static class Scenes
 		Box(go, 1, 1, true);
 		Anim(go, State("Monster6", 2, true, (1f, "Shoot")), State("Monster7", 2, true, (1f, "Shoot")));
 		go.AddComponent<Monster2>();
-		Make("posbullet", go).transform.localPosition = new Vector3(0.5f, 0.1f, 0);
+		Make("posbullet", go, 0.5f, 0.1f);
 		return go;
 	}
 
@@ -257,9 +256,8 @@ public static class Scenes
 	static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
 	{
 		var go = new GameObject(name);
-		if (parent != null)
-			go.transform.SetParent(parent.transform);
-		go.transform.position = new Vector3(x, y, z);
+		go.transform.SetParent(parent == null ? null : parent.transform);
+		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
 	}
 

@@ -125,12 +125,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = Frame * Time.timeScale;
 			time += Time.deltaTime;
-			foreach (var c in Live<MonoBehaviour>())
-				if (!c.started && Live(c))
-				{
-					c.started = true;
-					c.Send("Start");
-				}
+			StartNew();
 			Physics2D.Simulate();
 			foreach (var c in Live<MonoBehaviour>())
 				if (c.started && Live(c))
@@ -152,7 +147,19 @@ namespace UnityEngine
 				int index = pending;
 				pending = -1;
 				Load(index);
+				StartNew();
 			}
+		}
+
+		// Start, before a component's first Update and before a loaded scene is first seen.
+		static void StartNew()
+		{
+			foreach (var c in Live<MonoBehaviour>())
+				if (!c.started && Live(c))
+				{
+					c.started = true;
+					c.Send("Start");
+				}
 		}
 
 		// host: lets the game run for this many seconds of frames.

@@ -47,7 +47,7 @@ namespace UnityEngine
 
 		internal static bool Serialized(FieldInfo f)
 		{
-			return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized;
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute));
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map)
