@@ -91,7 +91,7 @@ public static class Scenes
 		Solid(map, "floor", (left + right) / 2, ground - 0.5f, right - left + 2, 1);
 		Solid(map, "bar", left, ground + 3, 1, 6).tag = "bar";
 		Solid(map, "bar", right, ground + 3, 1, 6).tag = "bar";
-		Solid(map, "bar2jump", right - 3, ground + 0.5f, 1, 1).tag = "bar2jump";
+		Solid(map, "bar2jump", right - 5, ground + 0.5f, 1, 1).tag = "bar2jump";
 		foreach (var p in points.Where(p => p.y - 1 >= ground + 3))
 			Solid(map, "floor", p.x, p.y - 1.25f, 4, 0.5f);
 		return Engine.Prefab(map);
