@@ -245,11 +245,13 @@ public static class Scenes
 		return go;
 	}
 
+	// Effects are saved inactive, so each wakes when first taken out of its pool.
 	static GameObject Effect(string name, Animator.State state)
 	{
 		var go = Make(name);
 		go.AddComponent<SpriteRenderer>().sprite = Art(name);
 		Anim(go, state);
+		go.SetActive(false);
 		return go;
 	}
 
