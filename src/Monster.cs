@@ -4,10 +4,9 @@ using UnityEngine.UI;
 public class Monster : MonoBehaviour {
 	
 	/// <summary>
-	/// Static, so every Monster shares one value and the last one enabled decides the kind that all
-	/// monsters use in Update and when hit.
+	/// This monster's own kind, picked each time it is enabled and used in Update and when hit.
 	/// </summary>
-	public static int whichMonster;
+	public int whichMonster;
 	private Collider2D monsterCol;
 	private Animator monsterAnim;
 	private Rigidbody2D monsterRb;
@@ -193,9 +192,6 @@ public class Monster : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col) { //khi bắn 
 		if (col.gameObject.tag == "bullet") {
 			
-			// A kill is counted on every bullet hit, even when the monster survives the hit.
-			GameManager.gameMan.totalEnemyKill ++;
-
 			// GetCoin returns null when every coin is active, and this line would then throw. The
 			// coin is only positioned here and is shown at death.
 			ObjectPooling.pooledObj.GetCoin().transform.position = transform.position;
@@ -273,6 +269,10 @@ public class Monster : MonoBehaviour {
 					gameObject.SetActive(false);
 					ObjectPooling.pooledObj.GetCoin().SetActive(true);
 				}
+			}
+			// A kill is counted once, when the hit leaves the monster dead.
+			if (health <= 0) {
+				GameManager.gameMan.totalEnemyKill ++;
 			}
 		}
 	}

@@ -7,10 +7,10 @@ using UnityEngine;
 public class Monster2 : MonoBehaviour { //tương tự monster 1 nhưng ko còn if này 
 	private Animator monster2Anim;
 	/// <summary>
-	/// These are static, so the last Monster2 enabled or the last shot decides the value for all of
-	/// them.
+	/// Each Monster2 keeps its own kind; bulletDir is static, so the last shot decides it for the
+	/// MonsterBullet that reads it.
 	/// </summary>
-	public static int whichMonster2;
+	public int whichMonster2;
 	public static int bulletDir; //monster2 có thêm hàm này để xác định bullet đường đạn đi thẳng về hướng nào
 	private Transform bulletPos;
 	
@@ -35,8 +35,6 @@ public class Monster2 : MonoBehaviour { //tương tự monster 1 nhưng ko còn 
 	}	
 
 	void OnDisable() {
-		// This checks the shared static, so if another Monster2 changed it, this object's
-		// ChangeDir may stay scheduled.
 		if (whichMonster2 == 0) {
 			CancelInvoke("ChangeDir");
 		}
@@ -81,9 +79,6 @@ public class Monster2 : MonoBehaviour { //tương tự monster 1 nhưng ko còn 
 	public void Shoot() { //monster2 bắn đạn, hàm này được gọi khi bắn
 		// GetMonsterBullet returns null when every bullet is in use, and this line then throws.
 		ObjectPooling.pooledObj.GetMonsterBullet().transform.position = bulletPos.position;
-		// The bullet reads bulletDir in its OnEnable. It is activated before bulletDir is updated
-		// below, so it takes the direction of the previous shot.
-		ObjectPooling.pooledObj.GetMonsterBullet().SetActive(true);
 
 		if (transform.localScale.x > 0) {
 			bulletDir = 1;
@@ -91,5 +86,7 @@ public class Monster2 : MonoBehaviour { //tương tự monster 1 nhưng ko còn 
 		else if (transform.localScale.x < 0) {
 			bulletDir = -1;
 		}
+		// The bullet reads bulletDir in its OnEnable, so it is activated once the direction is set.
+		ObjectPooling.pooledObj.GetMonsterBullet().SetActive(true);
 	}
 }

@@ -2,10 +2,9 @@ using UnityEngine;
 
 public class MonsterBlood : MonoBehaviour {
 	/// <summary>
-	/// Static, so the last blood instance created owns it. Enabling or finishing any instance
-	/// toggles that one animator.
+	/// This blood's own animator; enabling or finishing it toggles only this one.
 	/// </summary>
-	public static Animator anim;
+	public Animator anim;
 
 	void Awake() {
 		anim = GetComponent<Animator>();

@@ -97,6 +97,58 @@ public class MonsterTests
 	}
 
 	[Fact]
+	public void EachBloodEndsByItsOwnAnimation()
+	{
+		Play.Game(0);
+		ShootWalker(2);
+		Play.Do("wait 1");
+		Assert.DoesNotContain(Play.Pool.pooledBlood, b => b.activeSelf);
+	}
+
+	[Fact]
+	public void AWalkerKeepsItsKindWhenAFlyerAppears()
+	{
+		Play.Game(0);
+		var walker = Monster(0, "Monster1", 4, 0).transform;
+		Monster(1, "Monster3", -8, 6);
+		float x = walker.position.x;
+		Play.Do("wait 0.5");
+		Assert.True(walker.position.x > x + 1);
+	}
+
+	[Fact]
+	public void AMonster2StopsTurningWhenItGoes()
+	{
+		Play.Game(0);
+		var turner = Monster(0, "Monster6", 4, 3);
+		Monster(1, "Monster7", -4, 3);
+		turner.SetActive(false);
+		Play.Do("wait 1.5");
+		Assert.Equal(2, turner.transform.localScale.x);
+	}
+
+	[Fact]
+	public void AMonster2ShotFliesTheWayItFacesNow()
+	{
+		Play.Game(0);
+		Monster(0, "Monster7", 4, 3).transform.localScale = new Vector3(-2, 2, 2);
+		Play.Do("wait 1.05");
+		var bullet = Play.Pool.pooledMonsterBullet.Single(b => b.activeSelf).transform;
+		float x = bullet.position.x;
+		Play.Do("wait 0.2");
+		Assert.True(bullet.position.x < x - 1);
+	}
+
+	[Fact]
+	public void AKillCountsOnceForTheScore()
+	{
+		Play.Game(0);
+		ShootWalker(5);
+		GameManager.gameMan.GameOver();
+		Assert.Equal("100", UIManager.uimanager.baseScore.text);
+	}
+
+	[Fact]
 	public void ACoinTouchedIsTakenAndSaved()
 	{
 		Play.Game(0, 0, true, ("gold", 5));
