@@ -89,9 +89,9 @@ public static class Scenes
 		var points = Spawns(index);
 		float ground = Ground(index), left = points.Min(p => p.x) - 4, right = points.Max(p => p.x) + 4;
 		Solid(map, "floor", (left + right) / 2, ground - 0.5f, right - left + 2, 1);
-		Solid(map, "bar", left, ground + 3, 1, 6).tag = "bar";
-		Solid(map, "bar", right, ground + 3, 1, 6).tag = "bar";
-		Solid(map, "bar2jump", right - 5, ground + 0.5f, 1, 1).tag = "bar2jump";
+		Solid(map, "bar", left, ground + 15, 1, 30).tag = "bar";
+		Solid(map, "bar", right, ground + 15, 1, 30).tag = "bar";
+		Solid(map, "bar2jump", right - 5, ground + 1.5f, 1, 3).tag = "bar2jump";
 		foreach (var p in points.Where(p => p.y - 1 >= ground + 3))
 			Solid(map, "floor", p.x, p.y - 1.25f, 4, 0.5f);
 		return Engine.Prefab(map);

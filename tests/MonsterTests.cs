@@ -33,7 +33,7 @@ public class MonsterTests
 	}
 
 	[Fact]
-	public void WalkersLandAndTurnAtABarWhileFlyersHomeInOnTheHero()
+	public void WalkersLandTurnAtABarAndClimbAStepWhileFlyersHomeInOnTheHero()
 	{
 		Play.Game(0);
 		var walker = Play.Enable(Play.Pool.pooledMonsters[0], "Monster1", 19.4f, -8).transform;
@@ -41,6 +41,9 @@ public class MonsterTests
 		Assert.Equal(-9.3f, walker.position.y, 1);
 		Assert.Equal(-2, walker.localScale.x);
 		Assert.InRange(walker.position.x, 16, 19);
+		var climber = Play.Enable(Play.Pool.pooledMonsters[2], "Monster1", 13, -9.3f).transform;
+		Play.Do("wait 1");
+		Assert.True(climber.position.y > -8.5f);
 
 		var flyer = Monster(1, "Monster3", -6, 4).transform;
 		float distance = (flyer.position - Play.Hero.position).magnitude;
