@@ -126,7 +126,8 @@ namespace UnityEngine
 			Time.deltaTime = Frame * Time.timeScale;
 			time += Time.deltaTime;
 			StartNew();
-			Physics2D.Simulate();
+			if (Time.deltaTime > 0)
+				Physics2D.Simulate();
 			foreach (var c in Live<MonoBehaviour>())
 				if (c.started && Live(c))
 					c.Send("Update");
