@@ -201,27 +201,29 @@ public static class Scenes
 
 	static GameObject Monster()
 	{
-		var go = Make("Monster");
-		go.tag = "monster";
-		go.transform.localScale = new Vector3(2, 2, 2);
-		go.AddComponent<SpriteRenderer>().sprite = Art("monster");
-		Box(go, 1, 1, false);
+		var go = Foe("Monster", false, new[] { 1, 2, 3, 4, 5, 8 }.Select(i => State("Monster" + i)).ToArray());
 		Body(go, 1);
-		Anim(go, new[] { 1, 2, 3, 4, 5, 8 }.Select(i => State("Monster" + i)).ToArray());
 		go.AddComponent<Monster>();
 		return go;
 	}
 
 	static GameObject Monster2()
 	{
-		var go = Make("Monster2");
-		go.tag = "monster";
-		go.transform.localScale = new Vector3(2, 2, 2);
-		go.AddComponent<SpriteRenderer>().sprite = Art("monster2");
-		Box(go, 1, 1, true);
-		Anim(go, State("Monster6", 2, true, (1f, "Shoot")), State("Monster7", 2, true, (1f, "Shoot")));
+		var go = Foe("Monster2", true, State("Monster6", 2, true, (1f, "Shoot")), State("Monster7", 2, true, (1f, "Shoot")));
 		go.AddComponent<Monster2>();
 		Make("posbullet", go, 0.5f, 0.1f);
+		return go;
+	}
+
+	// What both kinds of monster are made of: a "monster" tag, a size of 2, a box and the animator.
+	static GameObject Foe(string name, bool trigger, params Animator.State[] states)
+	{
+		var go = Make(name);
+		go.tag = "monster";
+		go.transform.localScale = new Vector3(2, 2, 2);
+		go.AddComponent<SpriteRenderer>().sprite = Art(name);
+		Box(go, 1, 1, trigger);
+		Anim(go, states);
 		return go;
 	}
 
