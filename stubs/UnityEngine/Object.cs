@@ -67,8 +67,8 @@ namespace UnityEngine
 			var go = o as GameObject;
 			if (go == null || go.destroyed)
 				return;
-			go.transform.Detach();
 			go.Sleep();
+			go.transform.Detach();
 			foreach (var g in go.Tree().ToList())
 			{
 				foreach (var c in g.components.ToList())
