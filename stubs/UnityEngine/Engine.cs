@@ -80,9 +80,10 @@ namespace UnityEngine
 					Wake(c);
 		}
 
+		// Awake once and OnEnable for what is active; a scene being built is woken once it is whole.
 		internal static void Wake(Component c)
 		{
-			if (c.destroyed || !c.gameObject.activeInHierarchy)
+			if (building || c.destroyed || !c.gameObject.activeInHierarchy)
 				return;
 			if (!c.awake)
 			{
@@ -106,7 +107,7 @@ namespace UnityEngine
 
 		internal static List<T> Live<T>() where T : Component
 		{
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(Live).ToList();
+			return ActiveObjects.SelectMany(g => g.components.OfType<T>()).Where(Live).ToList();
 		}
 
 		internal static void Resume(Routine r)

@@ -30,8 +30,7 @@ namespace UnityEngine
 			foreach (var pair in map)
 				if (pair.Key is Component c && !(c is Transform))
 					CopyFields(c, (Component)pair.Value, map);
-			if (!Engine.building)
-				Engine.Wake(clone);
+			Engine.Wake(clone);
 			return (T)(Object)clone;
 		}
 
@@ -123,8 +122,7 @@ namespace UnityEngine
 			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (Serialized(f) && f.GetValue(c) == null && typeof(IList).IsAssignableFrom(f.FieldType))
 					f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
-			if (!Engine.building && activeInHierarchy)
-				Engine.Wake(c);
+			Engine.Wake(c);
 			return c;
 		}
 
@@ -142,7 +140,7 @@ namespace UnityEngine
 			if (!value)
 				Sleep();
 			self = value;
-			if (value && !Engine.building && activeInHierarchy)
+			if (value)
 				Engine.Wake(this);
 		}
 
