@@ -66,10 +66,11 @@ public class Bullet : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (player.localScale.x == 2f) {
+		// The bullet keeps the facing it was given in OnEnable, so turning does not reverse it.
+		if (transform.localScale.x > 0) {
 			transform.position += transform.right * 15 * Time.deltaTime;
 
-		} else if (player.localScale.x == -2f) {
+		} else if (transform.localScale.x < 0) {
 			transform.position += -(transform.right * 15 * Time.deltaTime);
 			
 		} 

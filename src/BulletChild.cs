@@ -21,7 +21,7 @@ public class BulletChild : MonoBehaviour {
 
 			// Target lies 10 units ahead and 40 above or below BulletPos, approached at 5 units
 			// per second, so the child keeps fanning out as the bullet flies.
-			if (Bullet._bullet.player.localScale.x == 2) {
+			if (transform.parent.localScale.x > 0) {
 				if (index == 0) {
 					transform.position = Vector3.MoveTowards (transform.position, new Vector3 (Bullet._bullet.bulletPos.position.x + 10, Bullet._bullet.bulletPos.position.y + 40, 0), 5 * Time.deltaTime);
 					
@@ -34,7 +34,7 @@ public class BulletChild : MonoBehaviour {
 
 		if (PlayerController.whichPlayer == 2) {
 			
-			if (Bullet._bullet.player.localScale.x == -2) {
+			if (transform.parent.localScale.x < 0) {
 				if (index == 0) {
 					transform.position = Vector3.MoveTowards (transform.position, new Vector3 (Bullet._bullet.bulletPos.position.x - 10, Bullet._bullet.bulletPos.position.y + 40, 0), 5* Time.deltaTime);
 					

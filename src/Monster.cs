@@ -192,8 +192,7 @@ public class Monster : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col) { //khi bắn 
 		if (col.gameObject.tag == "bullet") {
 			
-			// GetCoin returns null when every coin is active, and this line would then throw. The
-			// coin is only positioned here and is shown at death.
+			// The coin is only positioned here and is shown at death.
 			ObjectPooling.pooledObj.GetCoin().transform.position = transform.position;
 
 			if (whichMonster == 0 || whichMonster == 1 || whichMonster == 3) {

@@ -77,7 +77,6 @@ public class Monster2 : MonoBehaviour { //tương tự monster 1 nhưng ko còn 
 	}
 
 	public void Shoot() { //monster2 bắn đạn, hàm này được gọi khi bắn
-		// GetMonsterBullet returns null when every bullet is in use, and this line then throws.
 		ObjectPooling.pooledObj.GetMonsterBullet().transform.position = bulletPos.position;
 
 		if (transform.localScale.x > 0) {

@@ -71,8 +71,8 @@ public class ObjectPooling : MonoBehaviour {
 			pooledEffects.Add(effectObj);
 		}
 
-		// Coins, blood, explosions and monster bullets all use the pooledEffect count and never
-		// grow. When none are free their getters return null.
+		// Coins, blood, explosions and monster bullets all start with the pooledEffect count. When
+		// none are free their getters add an inactive one if willGrow, else they return null.
 		for (int i = 0; i < pooledEffect; i++) {
 			GameObject coinObj = Instantiate(coin2Pool);
 			coinObj.transform.SetParent(transform);
@@ -211,7 +211,7 @@ public class ObjectPooling : MonoBehaviour {
 		foreach (GameObject coin in pooledCoins) {
 			if (!coin.activeInHierarchy) return coin;
 		}
-		return null;
+		return Grow(coin2Pool, pooledCoins);
 	}
 
 	//máu
@@ -220,7 +220,7 @@ public class ObjectPooling : MonoBehaviour {
 			if (!blood.activeInHierarchy) return blood;
 		}
 
-		return null;
+		return Grow(blood2Pool, pooledBlood);
 	}
 
 	//conmoe 2
@@ -238,7 +238,7 @@ public class ObjectPooling : MonoBehaviour {
 			if (!monsterBullet.activeInHierarchy) return monsterBullet;
 		}
 
-		return null;
+		return Grow(monsetBullet, pooledMonsterBullet);
 	}
 
 	//conmoe nổ
@@ -247,6 +247,17 @@ public class ObjectPooling : MonoBehaviour {
 			if (!explosion.activeInHierarchy) return explosion;
 		}
 
-		return null;
+		return Grow(explosionEffect, poolExplosion);
+	}
+
+	// A new pooled object, parented and left inactive like those made in Start, so a getter
+	// called again before SetActive still returns it.
+	GameObject Grow(GameObject prefab, List<GameObject> pool) {
+		if (!willGrow) return null;
+		GameObject obj = Instantiate(prefab);
+		obj.transform.SetParent(transform);
+		obj.SetActive(false);
+		pool.Add(obj);
+		return obj;
 	}
 }

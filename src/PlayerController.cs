@@ -239,7 +239,7 @@ public class PlayerController : MonoBehaviour
             {
                 if (whichPlayer == 0)
                 {
-                    AudioManager.audioMan.source.PlayOneShot(AudioManager.audioMan.effectAudio[12]);
+                    AudioManager.audioMan.source.PlayOneShot(AudioManager.audioMan.effectAudio[13]);
                 }
                 else if (whichPlayer == 1)
                 {
@@ -269,7 +269,7 @@ public class PlayerController : MonoBehaviour
             } else {
                  if (whichPlayer == 0)
                 {
-                    AudioManager.audioMan.source.PlayOneShot(AudioManager.audioMan.effectAudio[12]);
+                    AudioManager.audioMan.source.PlayOneShot(AudioManager.audioMan.effectAudio[13]);
                 }
                 else if (whichPlayer == 1)
                 {

@@ -47,7 +47,7 @@ public class GamePlayTests
 		var player = PlayerController.playerControl;
 		float y = Play.Hero.position.y;
 		Play.Do("click PlayerController.Jump");
-		Assert.Equal("effect12", Play.LastSound);
+		Assert.Equal("effect13", Play.LastSound);
 		Assert.Equal("Jump1", player.anim.state);
 		Play.Do("wait 0.3");
 		Assert.False(player.anim.enabled);
@@ -81,6 +81,15 @@ public class GamePlayTests
 		Assert.Equal(muzzle.x + 3.25f, bullet.transform.position.x, 1);
 		Play.Do("wait 0.6");
 		Assert.False(bullet.activeSelf);
+
+		// Both move buttons held face the hero left; letting go of left turns him, not the shot.
+		Play.Do("click PlayerController.Move 0", "click PlayerController.Move 1", "click PlayerController.Shoot");
+		var shot = Play.Pool.pooledObjects.Single(b => b.activeSelf).transform;
+		Play.Do("click PlayerController.StopMove 1");
+		float x = shot.position.x;
+		Play.Do("wait 0.1");
+		Assert.Equal(2, Play.Hero.localScale.x);
+		Assert.Equal(x - 1.5f, shot.position.x, 1);
 	}
 
 	[Fact]
@@ -100,6 +109,12 @@ public class GamePlayTests
 		Assert.Equal("bullet2", bullet.spr.sprite.name);
 		Assert.True(bullet.bulletUp.transform.position.y > bullet.transform.position.y + 0.5f);
 		Assert.True(bullet.bulletDown.transform.position.y < bullet.transform.position.y - 0.5f);
+
+		// A shot to the left fans out ahead of itself after the hero turns right.
+		Play.Do("wait 1", "click PlayerController.Move 0", "click PlayerController.Move 1", "click PlayerController.Shoot");
+		bullet = Play.Pool.pooledObjects.Single(b => b.activeSelf).GetComponent<Bullet>();
+		Play.Do("click PlayerController.StopMove 1", "wait 0.2");
+		Assert.True(bullet.bulletUp.transform.position.x < bullet.transform.position.x);
 	}
 
 	[Fact]

@@ -97,6 +97,13 @@ public class MonsterTests
 		Assert.False(monster.activeSelf);
 		Assert.Contains(Play.Pool.poolExplosion, e => e.activeSelf);
 		Assert.Contains(Play.Pool.pooledCoins, c => c.activeSelf);
+
+		// With every coin lying uncollected, a kill still drops one more.
+		Play.Pool.pooledCoins.ForEach(c => c.SetActive(true));
+		monster = Monster(0, "Monster7", 3, 0);
+		Play.Do("click PlayerController.Shoot", "wait 0.3");
+		Assert.False(monster.activeSelf);
+		Assert.Equal(6, Play.Pool.pooledCoins.Count(c => c.activeSelf));
 	}
 
 	[Fact]
