@@ -26,7 +26,7 @@ public class Bullet : MonoBehaviour {
 		// Needs an object tagged "Player" with a child named "BulletPos" in the scene, or Awake
 		// throws.
 		player = GameObject.FindGameObjectWithTag ("Player").transform;
-		bulletPos = player.FindChild ("BulletPos").transform;
+		bulletPos = player.FindChild ("BulletPos");
 	}
 
 	// Use this for initialization

@@ -38,26 +38,26 @@ public class Menu : MonoBehaviour {
 		// shows.
 		for(int i = 0;i < amount1;i++)
 		{
-			obj1 = (GameObject)Instantiate(pooledObject1);
+			obj1 = Instantiate(pooledObject1);
 			obj1.SetActive(false);
 			obj1.transform.position = pos[0];
 			
 		}
 		for(int i = 0;i < amount2;i++)
 		{
-			obj2 = (GameObject)Instantiate(pooledObject2);
+			obj2 = Instantiate(pooledObject2);
 			obj2.SetActive(false);
 			obj2.transform.position = pos[1];
 			
 		}
 		for(int i = 0;i < amount3;i++)
 		{
-			obj3 = (GameObject)Instantiate(pooledObject3);
+			obj3 = Instantiate(pooledObject3);
 			obj3.SetActive(false);
 			// Children must be named exactly "GameObject" and "GameObject (1)"; MenuBullet resets
 			// them.
-			child1 = obj3.transform.FindChild("GameObject").transform.gameObject;
-			child2 = obj3.transform.FindChild("GameObject (1)").transform.gameObject;
+			child1 = obj3.transform.FindChild("GameObject").gameObject;
+			child2 = obj3.transform.FindChild("GameObject (1)").gameObject;
 			obj3.transform.position = pos[2];
 		}
 

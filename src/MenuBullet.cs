@@ -24,7 +24,7 @@ public class MenuBullet : MonoBehaviour {
 		{
 			if(i == type)
 			{
-				gameObject.transform.position = Menu.mainMenu.pos[type];
+				transform.position = Menu.mainMenu.pos[type];
 				gameObject.SetActive(true);
 
 			

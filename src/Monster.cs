@@ -152,10 +152,10 @@ public class Monster : MonoBehaviour {
 			}
 		}
 		else if (whichMonster == 2 || whichMonster == 4 || whichMonster == 5) {
-			if (target.transform.position.x < transform.position.x) {
+			if (target.position.x < transform.position.x) {
 				transform.localScale = new Vector3(-2f, 2f, 2f);
 			}
-			else if (target.transform.position.x > transform.position.x) {
+			else if (target.position.x > transform.position.x) {
 				transform.localScale = new Vector3(2f, 2f, 2f);
 			}
 

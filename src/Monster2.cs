@@ -18,7 +18,7 @@ public class Monster2 : MonoBehaviour { //tương tự monster 1 nhưng ko còn 
 	void Awake() {
 		bulletDir =  1;
 		monster2Anim = GetComponent<Animator>();
-		bulletPos = transform.FindChild("posbullet").transform;
+		bulletPos = transform.FindChild("posbullet");
 	}
 
 	void OnEnable() {

@@ -47,7 +47,7 @@ public class ObjectPooling : MonoBehaviour {
 		pooledObjects = new List<GameObject>();
 		for (int i = 0; i < pooledAmount; i++)
 		{
-			GameObject obj = (GameObject)Instantiate(pooledObject); //cái này tạo bulletpool
+			GameObject obj = Instantiate(pooledObject); //cái này tạo bulletpool
 			obj.transform.SetParent(transform);
 			obj.SetActive(false);
 			
@@ -56,7 +56,7 @@ public class ObjectPooling : MonoBehaviour {
 		
 		//monster 1 nè
 		for (int i = 0; i < pooledMonster; i++) {
-			GameObject monsterObj = (GameObject)Instantiate(monster2Pool);
+			GameObject monsterObj = Instantiate(monster2Pool);
 			monsterObj.transform.SetParent(transform);
 			monsterObj.SetActive(false);
 			
@@ -64,7 +64,7 @@ public class ObjectPooling : MonoBehaviour {
 		}
 
 		for (int  i = 0; i < pooledEffect; i++) {
-			GameObject effectObj = (GameObject)Instantiate(effect2Pool);
+			GameObject effectObj = Instantiate(effect2Pool);
 			effectObj.transform.SetParent(transform);
 			effectObj.SetActive(false);
 
@@ -82,7 +82,7 @@ public class ObjectPooling : MonoBehaviour {
 		}
 
 		for (int  i = 0; i < pooledEffect; i++) {
-			GameObject bloodObj = (GameObject)Instantiate(blood2Pool);
+			GameObject bloodObj = Instantiate(blood2Pool);
 			bloodObj.transform.SetParent(transform);
 			bloodObj.SetActive(false);
 
@@ -132,7 +132,7 @@ public class ObjectPooling : MonoBehaviour {
 			// A destroyed entry compares equal to null in Unity and is replaced by a new instance
 			// in the same slot.
 			if (pooledObjects[i] == null) {
-				GameObject obj = (GameObject)Instantiate(pooledObject);
+				GameObject obj = Instantiate(pooledObject);
 				obj.SetActive(false);
 				pooledObjects[i] = obj;
 				return pooledObjects[i];
@@ -146,7 +146,7 @@ public class ObjectPooling : MonoBehaviour {
 		
 		// The new object is not parented under the pool and is left active.
 		if (willGrow) {
-			GameObject obj = (GameObject)Instantiate(pooledObject);
+			GameObject obj = Instantiate(pooledObject);
 			pooledObjects.Add(obj);
 			return obj;
 		}
@@ -158,7 +158,7 @@ public class ObjectPooling : MonoBehaviour {
 	public GameObject GetMonster() {
 		for (int i = 0; i < pooledMonsters.Count; i++) {
 			if (pooledMonsters[i] == null) {
-				GameObject monsterObj = (GameObject)Instantiate(monster2Pool);
+				GameObject monsterObj = Instantiate(monster2Pool);
 				monsterObj.SetActive(false);
 				pooledMonsters[i] = monsterObj;
 				return pooledMonsters[i];
@@ -172,7 +172,7 @@ public class ObjectPooling : MonoBehaviour {
 		// A grown monster is returned already active, so the caller's SetActive(true) does not
 		// trigger OnEnable on it.
 		if (willGrow) {
-			GameObject monsterObj = (GameObject)Instantiate(monster2Pool);
+			GameObject monsterObj = Instantiate(monster2Pool);
 			pooledMonsters.Add(monsterObj);
 			return monsterObj;
 		}
@@ -184,7 +184,7 @@ public class ObjectPooling : MonoBehaviour {
 	public GameObject GetEffect() {
 		for (int i = 0; i < pooledEffects.Count; i++) {
 			if (pooledEffects[i] == null) {
-				GameObject effectObj = (GameObject)Instantiate(effect2Pool);
+				GameObject effectObj = Instantiate(effect2Pool);
 				effectObj.SetActive(false);
 				pooledEffects[i] = effectObj;
 				return pooledEffects[i];
@@ -196,7 +196,7 @@ public class ObjectPooling : MonoBehaviour {
 		}
 		
 		if (willGrow) {
-			GameObject effectObj = (GameObject)Instantiate(effect2Pool);
+			GameObject effectObj = Instantiate(effect2Pool);
 			pooledEffects.Add(effectObj);
 			return effectObj;
 		}
