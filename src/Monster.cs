@@ -14,8 +14,8 @@ public class Monster : MonoBehaviour {
 	private GameObject bar;
 
 	bool startTracking;
-	float timer;
-	float timer2;
+	float trackTimer;
+	float flipTimer;
 	bool isFlip;
 
 	int health;
@@ -26,8 +26,8 @@ public class Monster : MonoBehaviour {
 		monsterAnim = GetComponent<Animator>();
 		monsterRb = GetComponent<Rigidbody2D>();
 		target = GameObject.FindGameObjectWithTag("Player").transform;
-		timer = 0;
-		timer2 = 0;
+		trackTimer = 0;
+		flipTimer = 0;
 	}
 
 	void OnEnable() { //Máy sẽ xác định xem có bao nhiu monster trong map và set 1 cái random (cái này đang để đơn giản là ngẫu nhiên)
@@ -117,13 +117,13 @@ public class Monster : MonoBehaviour {
 
 				transform.position = Vector3.MoveTowards(transform.position, target.position, 2.5f * Time.deltaTime);
 
-				timer += Time.deltaTime;
+				trackTimer += Time.deltaTime;
 
 				// A chase lasts 10 seconds of frames, then patrol resumes until TrackPlayer fires
 				// again.
-				if (timer >= 10) {
+				if (trackTimer >= 10) {
 					startTracking = false;
-					timer = 0;
+					trackTimer = 0;
 				}
 			}
 			else if (!isFlip) { //nếu monster không bị flip thì bay đều
@@ -132,22 +132,22 @@ public class Monster : MonoBehaviour {
 			}
 			else if (isFlip) {
 				// After touching a "bar" the monster walks away from that bar's x for 10 seconds.
-				// If its x equals the bar's x exactly, it stands still and timer2 does not
+				// If its x equals the bar's x exactly, it stands still and flipTimer does not
 				// advance.
 				if (transform.position.x < bar.transform.position.x) {
 					transform.localScale = new Vector3(-2f, 2f, 2f);
 					transform.position += -transform.right * 2.5f * Time.deltaTime;
-					timer2 += Time.deltaTime;
+					flipTimer += Time.deltaTime;
 				}
 				else if (transform.position.x > bar.transform.position.x) {
 					transform.localScale = new Vector3(2f, 2f, 2f);
 					transform.position += transform.right * 2.5f * Time.deltaTime;
-					timer2 += Time.deltaTime;
+					flipTimer += Time.deltaTime;
 				}
 				
-				if (timer2 >= 10) { //hết thời gian thì chạy như ban nãy
+				if (flipTimer >= 10) { //hết thời gian thì chạy như ban nãy
 					isFlip = false;
-					timer2 = 0;
+					flipTimer = 0;
 				}
 			}
 		}

@@ -4,15 +4,15 @@ public class MonsterAppear : MonoBehaviour {
 	public void GenMonster() { 
 		// A range of 0-2 gives a 2 in 3 chance for Monster and 1 in 3 for Monster2. A full pool
 		// skips the spawn.
-		int a = Random.RandomRange(0, 3);
+		int roll = Random.RandomRange(0, 3);
 
-		if (a == 0 || a == 1) {
+		if (roll == 0 || roll == 1) {
 			GameObject monster1 = ObjectPooling.pooledObj.GetMonster();
 			if (monster1 == null) return;
 			monster1.transform.position = transform.position; //Xác định vị trí conmoe, nó là hiệu ứng khói của conmoe xuất hiện ý
 			monster1.SetActive(true);
 		}
-		else if (a == 2) {
+		else if (roll == 2) {
 			GameObject monster2 = ObjectPooling.pooledObj.GetMonster2();
 			if (monster2 == null) return;
 			monster2.transform.position = transform.position;

@@ -4,14 +4,14 @@ public class MonsterGenerate : MonoBehaviour {
 		//ai xài bản đồ riêng thì phải sửa vô đây để sinh ra monster, những chỗ nào sinh ra monster ấy
 	private void GenMonster() { //nếu bạn thiết kế bản đồ khác thì phải tạo đủ chỗ sinh ra monster trong genPos
 		// The exclusive upper bound picks any of the genPos entries. An empty array would throw.
-		int a = Random.RandomRange(0, genPos.Length);
+		int spawnIndex = Random.RandomRange(0, genPos.Length);
 		
 		// Each spawn shows a smoke effect, and the monster itself is created later by
 		// MonsterAppear.GenMonster.
-		GameObject b = ObjectPooling.pooledObj.GetEffect();
-		if (b == null) return;
-		b.transform.position = genPos[a];
-		b.SetActive(true);
+		GameObject effect = ObjectPooling.pooledObj.GetEffect();
+		if (effect == null) return;
+		effect.transform.position = genPos[spawnIndex];
+		effect.SetActive(true);
 	}
 
 	/// <summary>

@@ -38,11 +38,11 @@ public class PlayerController : MonoBehaviour
 	/// <summary>
 	/// Jumps since the count was last reset; Jump refuses a third while it is 2.
 	/// </summary>
-	private int coutJump;
+	private int jumpCount;
 	/// <summary>
 	/// True for 1.5 s after a hit, so touching a monster again in that window costs nothing.
 	/// </summary>
-	private bool candie;
+	private bool isSafe;
 	private bool isDie;
 
 	void Awake()
@@ -82,7 +82,7 @@ public class PlayerController : MonoBehaviour
 			// and hands the sprite back to the animator.
 			if (isGround && anim.enabled==false)
 			{
-				coutJump = 0;
+				jumpCount = 0;
 				anim.enabled = true;
 			}
 
@@ -189,7 +189,7 @@ public class PlayerController : MonoBehaviour
 	IEnumerator WaitForJump()
 	{
 		yield return new WaitForSeconds (3);
-		coutJump = 0;
+		jumpCount = 0;
 	}
 
 	public void Shoot()
@@ -225,12 +225,12 @@ public class PlayerController : MonoBehaviour
 	{
        
         // At most two jumps until the count is reset.
-        if (!isDie&&coutJump < 2)
+        if (!isDie&&jumpCount < 2)
         {
             
-            coutJump += 1;
+            jumpCount += 1;
             
-            if (coutJump == 2)
+            if (jumpCount == 2)
                 StartCoroutine (WaitForJump ());
 
             // Animator off means OnAir has run: re-enable it before Play and jump at 11 instead of
@@ -343,10 +343,10 @@ public class PlayerController : MonoBehaviour
         if (col.gameObject.tag == "monster")
         {
             // Hits after death still lower life below 0, which matches no branch.
-            if (!candie)
+            if (!isSafe)
             {
                 GameManager.gameMan.effectAnim.Play("Hurt");
-                candie = true;
+                isSafe = true;
                 life--;
                 if (life == 2)
                 {
@@ -415,7 +415,7 @@ public class PlayerController : MonoBehaviour
                 
                 } 
                 // Started on every hit, the fatal one included.
-                StartCoroutine(CandieAgain());
+                StartCoroutine(CanDieAgain());
 
             }
         } else if (col.gameObject.tag == "coin") {
@@ -435,10 +435,10 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col)
 	{
-		if (col.gameObject.tag == "monster" && !candie)
+		if (col.gameObject.tag == "monster" && !isSafe)
 		{
             GameManager.gameMan.effectAnim.Play("Hurt");
-			candie = true;
+			isSafe = true;
 			life --;
 			if (life == 2)
 			{
@@ -502,7 +502,7 @@ public class PlayerController : MonoBehaviour
                 }
 				rb.velocity = new Vector3 (transform.localScale.x, 7.5f, 0);
 			} 
-            StartCoroutine(CandieAgain());
+            StartCoroutine(CanDieAgain());
             
 		} 
        
@@ -510,10 +510,10 @@ public class PlayerController : MonoBehaviour
 
 	}
 
-	IEnumerator CandieAgain()
+	IEnumerator CanDieAgain()
 	{
 		yield return new WaitForSeconds (1.5f);
-		candie = false;
+		isSafe = false;
 	}
 
 	public void GameOver()
