@@ -29,42 +29,42 @@ public class GameManager : MonoBehaviour {
 		// need index 0 to 3, and any other index loads no map.
 		if(Menu.mapIndex == 0)
 		{
-		AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[0];
+		AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[Menu.mapIndex];
 			AudioManager.audioMan.source.Play();
 			// Resources.Load needs a prefab under a Resources folder with this exact name.
 			GameObject map = (GameObject)Instantiate(Resources.Load("Hotel"));
 			map.transform.position = new Vector3(0, -6.51f, 0);
 			map.transform.localScale = new Vector3(1, 1, 1);
-			background.sprite = bgSprite[0];
+			background.sprite = bgSprite[Menu.mapIndex];
 		}
 		else if(Menu.mapIndex == 1)
 		{
-			AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[1];
+			AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[Menu.mapIndex];
 			AudioManager.audioMan.source.Play();
 			GameObject map = (GameObject)Instantiate(Resources.Load("Dersert"));
 			map.transform.position = new Vector3(0.44f, -6.84f, 0);
 			map.transform.localScale = new Vector3(1, 1, 1);
-			background.sprite = bgSprite[1];
+			background.sprite = bgSprite[Menu.mapIndex];
 		}
 
 		else if(Menu.mapIndex == 2)
 		{
-			AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[2];
+			AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[Menu.mapIndex];
 			AudioManager.audioMan.source.Play();
 			GameObject map = (GameObject)Instantiate(Resources.Load("Factory"));
 			map.transform.position = new Vector3(0.5f, -9.5f, 0);
 			map.transform.localScale = new Vector3(1, 1, 1);
-			background.sprite = bgSprite[2];
+			background.sprite = bgSprite[Menu.mapIndex];
 		}
 
 		else if(Menu.mapIndex == 3)
 		{
-			AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[3];
+			AudioManager.audioMan.source.clip = AudioManager.audioMan.bgAudio[Menu.mapIndex];
 			AudioManager.audioMan.source.Play();
 			GameObject map = (GameObject)Instantiate(Resources.Load("CairoShip"));
 			map.transform.position = new Vector3(5.06f, -8.7f, 0);
 			map.transform.localScale = new Vector3(1.4f, 1.4f, 1);
-			background.sprite = bgSprite[3];
+			background.sprite = bgSprite[Menu.mapIndex];
 		}
 	}
 

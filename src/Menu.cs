@@ -152,7 +152,7 @@ public class Menu : MonoBehaviour {
 						costSpr[type].gameObject.SetActive(true);
 						costSpr[type].sprite = select;
 						costSpr[type].SetNativeSize();
-						PlayerPrefs.SetInt("player",0);
+						PlayerPrefs.SetInt("player", type);
 					}
 				}
 			}
@@ -184,7 +184,7 @@ public class Menu : MonoBehaviour {
 						costSpr[type].gameObject.SetActive(true);
 						costSpr[type].sprite = select;
 						costSpr[type].SetNativeSize();
-						PlayerPrefs.SetInt("player",1);
+						PlayerPrefs.SetInt("player", type);
 					}
 				}
 			}
@@ -216,7 +216,7 @@ public class Menu : MonoBehaviour {
 						costSpr[type].gameObject.SetActive(true);
 						costSpr[type].sprite = select;
 						costSpr[type].SetNativeSize();
-						PlayerPrefs.SetInt("player",2);
+						PlayerPrefs.SetInt("player", type);
 					}
 				}
 			}
