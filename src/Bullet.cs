@@ -74,17 +74,16 @@ public class Bullet : MonoBehaviour {
 			transform.position += -(transform.right * 15 * Time.deltaTime);
 			
 		} 
-		// BulletOutScreen returns true while the collider is inside the camera frustum, so this
-		// branch runs once the bullet has left the view; it is deactivated and its side children
-		// recentred for reuse.
-		if (!BulletOutScreen ()) {
+		// Once the bullet has left the view it is deactivated and its side children recentred for
+		// reuse.
+		if (!BulletOnScreen ()) {
 			gameObject.SetActive (false);
 			bulletDown.transform.localPosition = Vector3.zero;
 			bulletUp.transform.localPosition = Vector3.zero;
 		}
 	}
 
-	bool BulletOutScreen()
+	bool BulletOnScreen()
 	{
 
 		planes = GeometryUtility.CalculateFrustumPlanes (Camera.main);

@@ -29,14 +29,13 @@ public class MonsterBullet : MonoBehaviour {
 			}
 		}
 		
-		// The method returns true while the collider bounds are inside the camera frustum, so
-		// false means the bullet is off screen and goes back to the pool.
-		if (BulletOutScreen() == false) { //nếu đạn ra ngoài khỏi camera thì ẩn nó đi 
+		// Off screen, the bullet goes back to the pool.
+		if (BulletOnScreen() == false) { //nếu đạn ra ngoài khỏi camera thì ẩn nó đi 
 			gameObject.SetActive(false);
 		}
 	}
 
-	bool BulletOutScreen() {
+	bool BulletOnScreen() {
 		planes = GeometryUtility.CalculateFrustumPlanes(Camera.main);
 		if (GeometryUtility.TestPlanesAABB(planes, col.bounds)) {
 			return true;
